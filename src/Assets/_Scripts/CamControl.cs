@@ -22,6 +22,7 @@ public class CamControl : MonoBehaviour {
         if (Input.GetButtonDown("RStickPress"))
         {
             transform.localRotation = Quaternion.Euler(0, 0, 0);
+            temp = new Vector3(0, 0, 0);
         }
         if (temp.x < 0.1 || temp.x > 359.9)
         { 

@@ -196,10 +196,8 @@ public static class Host
         {
             behaviour.Send("Update");
         }
-        foreach (var routine in running.Where(r => !r.MoveNext()))
-        {
-            routines.Remove(routine);
-        }
+        var finished = running.Where(r => !r.MoveNext()).ToHashSet();
+        routines.RemoveAll(finished.Contains);
         foreach (var behaviour in behaviours)
         {
             behaviour.Send("LateUpdate");

@@ -48,8 +48,8 @@ public class GameTests
         {
             scene.Play("");
         }
-        Assert.InRange(Angles(scene.player).x, 330.1f, 359);
-        Assert.InRange(Angles(scene.player).z, 1, 9.9f);
+        Assert.InRange(Angles(scene.player).x, 330.05f, 330.2f);
+        Assert.InRange(Angles(scene.player).z, 9.9f, 9.99f);
         scene.player.transform.localRotation = Quaternion.Euler(0.05f, 0, 0.05f);
         scene.Play("");
         Assert.Contains("\n\nPitch = 0\nRoll = 0\n", scene.Play(""));
@@ -78,7 +78,7 @@ public class GameTests
         Assert.Contains("X = 20\nY = 10\n20\n10\n0", scene.Play("LookX=10 LookY=20"));
         scene.Play("");
         scene.Play("");
-        Assert.InRange(Angles(scene.mainCamera).x, 19, 19.999f);
+        Assert.InRange(Angles(scene.mainCamera).x, 19.99f, 19.999f);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class CamControl : MonoBehaviour {
     }
     IEnumerator CamSmooth()
     {
-        while (CamY == 0 && CamX == 0)
+        if (CamY == 0 && CamX == 0)
         {
             tempQ = transform.localRotation;
             transform.localRotation = Quaternion.Lerp(tempQ, Quaternion.identity, camSmoothing * Time.deltaTime);

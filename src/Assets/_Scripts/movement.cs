@@ -123,7 +123,7 @@ public class movement : MonoBehaviour {
     }
     IEnumerator PitchSmooth()
         {
-            while (pitch == 0)
+            if (pitch == 0)
             {
                 tempQ = transform.localRotation;
                 zeroX = Quaternion.Euler(0, temp.y, temp.z);
@@ -134,7 +134,7 @@ public class movement : MonoBehaviour {
 
     IEnumerator RollSmooth()
     {
-        while(currentRoll != 0)
+        if(currentRoll != 0)
         {
             tempQ = transform.localRotation;
             zeroZ = Quaternion.Euler(temp.x, temp.y, 0);

@@ -10,7 +10,6 @@ public class CamControl : MonoBehaviour {
     float CamX;
     float CamY;
     Vector3 temp;
-    Quaternion tempQ;
 
     void Update () {
 
@@ -47,8 +46,7 @@ public class CamControl : MonoBehaviour {
     {
         if (CamY == 0 && CamX == 0)
         {
-            tempQ = transform.localRotation;
-            transform.localRotation = Quaternion.Lerp(tempQ, Quaternion.identity, camSmoothing * Time.deltaTime);
+            transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.identity, camSmoothing * Time.deltaTime);
             yield return null;
         }
     }

@@ -22,7 +22,7 @@ public class Generation : MonoBehaviour {
         {
             index = Random.Range(0, mesh.Length);
             spawnPosition = new Vector3(Random.Range(-maxSceneSize, maxSceneSize), Random.Range(-maxSceneSize, maxSceneSize), Random.Range(-maxSceneSize, maxSceneSize));
-            newObject = Instantiate(mesh[index], spawnPosition, spawnRotation) as GameObject;
+            newObject = Instantiate(mesh[index], spawnPosition, spawnRotation);
             if (newObject.name == "Sphere(Clone)")
             {
                 sphereRand = Random.Range(minScale, maxScale);

@@ -27,7 +27,6 @@ public class movement : MonoBehaviour {
     float currentRoll;
     Vector3 temp;
     Vector3 turbulence;
-    Quaternion tempQ;
     Quaternion zeroZ;
     Quaternion zeroX;
 	
@@ -125,9 +124,8 @@ public class movement : MonoBehaviour {
         {
             if (pitch == 0)
             {
-                tempQ = transform.localRotation;
                 zeroX = Quaternion.Euler(0, temp.y, temp.z);
-                transform.localRotation = Quaternion.Lerp(tempQ, zeroX, selfRightingForce * Time.deltaTime);
+                transform.localRotation = Quaternion.Lerp(transform.localRotation, zeroX, selfRightingForce * Time.deltaTime);
                 yield return null;
             }
         }
@@ -136,9 +134,8 @@ public class movement : MonoBehaviour {
     {
         if(currentRoll != 0)
         {
-            tempQ = transform.localRotation;
             zeroZ = Quaternion.Euler(temp.x, temp.y, 0);
-            transform.localRotation = Quaternion.Lerp(tempQ, zeroZ, selfRightingForce * Time.deltaTime);
+            transform.localRotation = Quaternion.Lerp(transform.localRotation, zeroZ, selfRightingForce * Time.deltaTime);
             yield return null;
         }
     }

@@ -10,7 +10,7 @@ public class CamPosition : MonoBehaviour {
 
         speed = player.GetComponent<movement>().windSpeed;
         position = transform.localPosition;
-        position.z = -5f + -speed / 2000;
+        position.z = -5f - speed / 2000;
         transform.localPosition = position;
     }
 }

@@ -65,7 +65,7 @@ public class movement : MonoBehaviour {
 
         if (currentPitch < 355 && currentPitch >180)
         {
-            windSpeed = windSpeed + -speedPitchChange*2;
+            windSpeed = windSpeed - speedPitchChange*2;
         }
           
         windSpeed = Mathf.Clamp(windSpeed, 0, 10000);

@@ -9,29 +9,29 @@ public class CamControl : MonoBehaviour {
     public float camSmoothing = 0.01f;
     float CamX;
     float CamY;
-    Vector3 temp;
+    Vector3 angles;
 
     void Update () {
 
 		CamY = Input.GetAxis("LookX");
         CamX = Input.GetAxis("LookY");
         transform.localRotation = transform.localRotation * Quaternion.Euler(CamX, CamY, 0f);
-        temp = transform.localRotation.eulerAngles;
-        transform.localRotation = Quaternion.Euler(temp.x, temp.y, 0);
+        angles = transform.localRotation.eulerAngles;
+        transform.localRotation = Quaternion.Euler(angles.x, angles.y, 0);
         if (Input.GetButtonDown("RStickPress"))
         {
             transform.localRotation = Quaternion.Euler(0, 0, 0);
-            temp = new Vector3(0, 0, 0);
+            angles = new Vector3(0, 0, 0);
         }
-        if (temp.x < 0.1 || temp.x > 359.9)
+        if (angles.x < 0.1 || angles.x > 359.9)
         { 
-            transform.localRotation = Quaternion.Euler(0, temp.y, 0);
-            temp.x = 0;
+            transform.localRotation = Quaternion.Euler(0, angles.y, 0);
+            angles.x = 0;
         }
-        if (temp.y < 0.1 || temp.y > 359.9)
+        if (angles.y < 0.1 || angles.y > 359.9)
         {
-            transform.localRotation = Quaternion.Euler(temp.x, 0, 0);
-            temp.y = 0;
+            transform.localRotation = Quaternion.Euler(angles.x, 0, 0);
+            angles.y = 0;
         }
         if (CamY == 0 && CamX == 0)
         {
@@ -40,7 +40,7 @@ public class CamControl : MonoBehaviour {
     }
     private void LateUpdate()
     {
-        CamText.text = "X = " + CamX + "\nY = " + CamY + "\n" + temp.x + "\n" + temp.y + "\n" + temp.z;
+        CamText.text = "X = " + CamX + "\nY = " + CamY + "\n" + angles.x + "\n" + angles.y + "\n" + angles.z;
     }
     IEnumerator CamSmooth()
     {

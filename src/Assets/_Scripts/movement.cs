@@ -25,7 +25,7 @@ public class movement : MonoBehaviour {
     float currentPitch;
     float currentYaw;
     float currentRoll;
-    Vector3 temp;
+    Vector3 angles;
     Vector3 turbulence;
     Quaternion zeroZ;
     Quaternion zeroX;
@@ -53,10 +53,10 @@ public class movement : MonoBehaviour {
         rb.AddTorque(pitch * inversionY * turnSpeed, 0, 0);
 		rb.AddTorque(0, yaw * turnSpeed, 0);
 
-        temp = transform.localRotation.eulerAngles;
+        angles = transform.localRotation.eulerAngles;
 
-        currentPitch = temp.x;
-        currentRoll = temp.z;
+        currentPitch = angles.x;
+        currentRoll = angles.z;
 
         if (currentPitch > 5 && currentPitch < 180)
         {
@@ -74,15 +74,15 @@ public class movement : MonoBehaviour {
         turbulence = new Vector3(Random.Range(-turbulenceRange, turbulenceRange), Random.Range(-turbulenceRange, turbulenceRange), Random.Range(-turbulenceRange, turbulenceRange));
         rb.AddForce(turbulence);
 
-        if (temp.x < 0.1 || temp.x > 359.9)
+        if (angles.x < 0.1 || angles.x > 359.9)
         {
-            transform.localRotation = Quaternion.Euler(0, temp.y, temp.z);
-            temp.x = 0;
+            transform.localRotation = Quaternion.Euler(0, angles.y, angles.z);
+            angles.x = 0;
         }
-        if (temp.z < 0.1 || temp.z > 359.9)
+        if (angles.z < 0.1 || angles.z > 359.9)
         {
-            transform.localRotation = Quaternion.Euler(temp.x, temp.y, 0);
-            temp.z = 0;
+            transform.localRotation = Quaternion.Euler(angles.x, angles.y, 0);
+            angles.z = 0;
         }
 
         if(currentRoll != 0)
@@ -124,7 +124,7 @@ public class movement : MonoBehaviour {
         {
             if (pitch == 0)
             {
-                zeroX = Quaternion.Euler(0, temp.y, temp.z);
+                zeroX = Quaternion.Euler(0, angles.y, angles.z);
                 transform.localRotation = Quaternion.Lerp(transform.localRotation, zeroX, selfRightingForce * Time.deltaTime);
                 yield return null;
             }
@@ -134,7 +134,7 @@ public class movement : MonoBehaviour {
     {
         if(currentRoll != 0)
         {
-            zeroZ = Quaternion.Euler(temp.x, temp.y, 0);
+            zeroZ = Quaternion.Euler(angles.x, angles.y, 0);
             transform.localRotation = Quaternion.Lerp(transform.localRotation, zeroZ, selfRightingForce * Time.deltaTime);
             yield return null;
         }
